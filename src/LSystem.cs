@@ -371,15 +371,19 @@ namespace LSATF
 				rterm[] t = (rterm[])lsrules[i];
 				if (t.Length==rul.Length)
 				{
+					// Equal elements are counted rule by rule; a rule equal in every element is
+					// a duplicate.
+					dups = 0;
 					for(int j=0;j<t.Length;j++)
 					{
-						// Every equal element of every same-length rule is counted. Partial
-						// matches spread over several rules can add up to rul.Length and report a
-						// duplicate.
 						if ((rul[j].a==t[j].a) && (rul[j].n==t[j].n))
 						{
 							dups++;
 						}
+					}
+					if (dups==rul.Length)
+					{
+						break;
 					}
 				}
 			}
@@ -435,17 +439,22 @@ namespace LSATF
 						index = System.Array.IndexOf(terminals,(char)((rterm)curr[j]).a);
 						if (index>=0)
 						{
+							index = -1;
 							for (int rr=0;rr<this.lsrules.Count;rr++)
 							{
 								looprule = (rterm[])lsrules[rr];
-								// The first rule whose head symbol matches wins. If none matches,
-								// index stays the terminal's position in the terminals array and
-								// that rule slot is used instead.
+								// The first rule whose head symbol matches wins. A terminal that
+								// no rule heads stays as it is.
 								if (looprule[0].a ==((rterm)curr[j]).a)
 								{
 									index = rr;
 									break;
 								}
+							}
+							if (index<0)
+							{
+								ninext.Add((rterm)curr[j]);
+								continue;
 							}
 							looprule = (rterm[])lsrules[index];
 							// Rule bodies start at element 2, skipping the head symbol and '='.
@@ -707,7 +716,7 @@ namespace LSATF
 				}
 				tocolor = Color.FromArgb(r1,g1,b1);
 			}
-			if (startcolor<endcolor)
+			if (startcolor<=endcolor)
 			{
 				ret.Colors[ret.Colors.Length-1] = scolor;
 			}
@@ -890,11 +899,10 @@ namespace LSATF
 				}
 			}
 			float[] retval = new float[3];
-			// Span is taken as |max| + |min|, which equals max - min only when the bounds straddle
-			// the origin. Bounds only grow on 'F' and '|' steps, so with none of them every bound
-			// stays at float.MinValue or float.MaxValue.
-			double sizx = Math.Abs(maxx) + Math.Abs(minx);
-			double sizy = Math.Abs(maxy) + Math.Abs(miny);
+			// Span is taken as max - min. Bounds only grow on 'F' and '|' steps, so with none of
+			// them every bound stays at float.MinValue or float.MaxValue.
+			double sizx = maxx - minx;
+			double sizy = maxy - miny;
 			float testx = (framex-30)/(float)sizx;
 			float testy = (framey-30)/(float)sizy;
 			if (testx<testy)
@@ -930,9 +938,9 @@ namespace LSATF
 			}
 			else
 			{
-				double test1 = framex - ((Math.Abs(maxx)*retval[0]/10 + Math.Abs(minx)*retval[0]/10));
+				double test1 = framex - sizx*retval[0]/10;
 				test1 = test1/2;
-				retval[1] = Convert.ToInt32(framex - ((Math.Abs(maxx)*retval[0]/10 + test1)));						
+				retval[1] = Convert.ToInt32(framex - ((maxx*retval[0]/10 + test1)));						
 			}
 
 			if (Math.Abs(maxy)==Math.Abs(miny))
@@ -954,10 +962,10 @@ namespace LSATF
 			}
 			else
 			{
-				double test1 = framey - ((Math.Abs(maxy)*retval[0]/10 + Math.Abs(miny)*retval[0]/10));
+				double test1 = framey - sizy*retval[0]/10;
 				test1 = test1/2;
 				
-				retval[2] = Convert.ToInt32(framey - ((Math.Abs(maxy)*retval[0]/10 + test1)));						
+				retval[2] = Convert.ToInt32(framey - ((maxy*retval[0]/10 + test1)));						
 			}
 			
 			return retval;

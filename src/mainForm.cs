@@ -123,6 +123,7 @@ namespace LSATF
 	
 			// Required for Windows Form Designer support
 			InitializeComponent();
+			magnifactor=Convert.ToInt32(LSupDown.Value);
 
 			// other init
 			lbTitle.Text="Welcome to LSATF";
@@ -2126,8 +2127,6 @@ namespace LSATF
 
 		private void LSbtnMag_Click(object sender, System.EventArgs e)
 		{
-			// magnifactor is only set when LSupDown changes, so until then it is 0 and these
-			// buttons redraw as a plain Draw that resets magnify.
 			Draw(magnifactor,0,0);
 		}
 
