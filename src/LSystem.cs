@@ -1023,6 +1023,7 @@ namespace LSATF
 			}
 			if (this.rewriteThread!=null && this.rewriteThread.IsAlive)
 			{
+				rewritestopped = true;
 				rewriteThread.Abort();
 			}
 		}

@@ -53,7 +53,7 @@ namespace LSATF.Tests
 		/// </summary>
 		public T Get<T>(string name)
 		{
-			return (T)Ui(delegate { return typeof(mainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form); });
+			return (T)Ui(delegate { return Field<T>(form, name); });
 		}
 		public void Set(string name, object value)
 		{
@@ -128,22 +128,36 @@ namespace LSATF.Tests
 			throw new Exception("no " + type + " opened");
 		}
 		/// <summary>
-		/// Presses the button with the given text on a dialog
+		/// Presses the button with the given text on a dialog, without waiting for what it opens
 		/// </summary>
-		public void Press(Form dialog, string text)
+		public void Press(Control dialog, string text)
 		{
-			Ui(delegate
+			Button b = (Button)Ui(delegate { return find(dialog, text); });
+			Assert.True(b != null, "no button " + text);
+			form.BeginInvoke(new MethodInvoker(b.PerformClick));
+		}
+		private static Button find(Control parent, string text)
+		{
+			foreach (Control c in parent.Controls)
 			{
-				foreach (Control c in dialog.Controls)
+				if (c is Button && c.Text.Replace("&", "") == text)
 				{
-					if (c is Button && c.Text.Replace("&", "") == text)
-					{
-						((Button)c).PerformClick();
-						return;
-					}
+					return (Button)c;
 				}
-				throw new Exception("no button " + text);
-			});
+				Button b = find(c, text);
+				if (b != null)
+				{
+					return b;
+				}
+			}
+			return null;
+		}
+		/// <summary>
+		/// A private field of an object
+		/// </summary>
+		public static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
 		}
 		/// <summary>
 		/// Waits for a message box, presses its button, and returns its message
@@ -151,7 +165,7 @@ namespace LSATF.Tests
 		public string Answer(string button)
 		{
 			Form box = Dialog("MessageBoxForm");
-			string msg = (string)Ui(delegate { return box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box); });
+			string msg = (string)Ui(delegate { return Field<string>(box, "msgbox_text"); });
 			Press(box, button);
 			return msg;
 		}
@@ -172,6 +186,13 @@ namespace LSATF.Tests
 				}
 			});
 			Press(dialog, button);
+		}
+		/// <summary>
+		/// Waits for the main form's message loop to end
+		/// </summary>
+		public bool Closed()
+		{
+			return ui.Join(10000);
 		}
 		public void Dispose()
 		{
