@@ -55,10 +55,6 @@ namespace LSATF.Tests
 		{
 			return (T)Ui(delegate { return Field<T>(form, name); });
 		}
-		public void Set(string name, object value)
-		{
-			Ui(delegate { typeof(mainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, value); });
-		}
 		/// <summary>
 		/// Calls a private method of the form, such as an event handler, on the UI thread
 		/// </summary>
@@ -128,13 +124,14 @@ namespace LSATF.Tests
 			throw new Exception("no " + type + " opened");
 		}
 		/// <summary>
-		/// Presses the button with the given text on a dialog, without waiting for what it opens
+		/// Presses the button with the given text on a dialog, without waiting for what it opens;
+		/// End waits for its handler
 		/// </summary>
-		public void Press(Control dialog, string text)
+		public IAsyncResult Press(Control dialog, string text)
 		{
 			Button b = (Button)Ui(delegate { return find(dialog, text); });
 			Assert.True(b != null, "no button " + text);
-			form.BeginInvoke(new MethodInvoker(b.PerformClick));
+			return form.BeginInvoke(new MethodInvoker(b.PerformClick));
 		}
 		private static Button find(Control parent, string text)
 		{
@@ -166,7 +163,7 @@ namespace LSATF.Tests
 		{
 			Form box = Dialog("MessageBoxForm");
 			string msg = (string)Ui(delegate { return Field<string>(box, "msgbox_text"); });
-			Press(box, button);
+			End(Press(box, button));
 			return msg;
 		}
 		/// <summary>
@@ -185,7 +182,7 @@ namespace LSATF.Tests
 					}
 				}
 			});
-			Press(dialog, button);
+			End(Press(dialog, button));
 		}
 		/// <summary>
 		/// Waits for the main form's message loop to end

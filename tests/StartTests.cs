@@ -29,7 +29,7 @@ namespace LSATF.Tests
 		public void Exit_StopsTheWorkersAndCloses()
 		{
 			FormRunner run = new FormRunner();
-			run.Get<TextBox>("tbaddrule").Text = "F=F+F-F-F+F";
+			run.Ui(delegate { run.Get<TextBox>("tbaddrule").Text = "F=F+F-F-F+F"; });
 			run.Click("LSbtnAddRule_Click");
 			run.Ui(delegate { run.Get<TextBox>("tbStartSymbol").Text = "F"; run.Get<NumericUpDown>("numLoops").Value = 15; });
 			IAsyncResult r = run.Begin(delegate { run.Click("LSbtnStart_Click"); return null; });
