@@ -22,6 +22,9 @@ namespace LSATF.Tests
 				Assert.NotNull(run.Get<PictureBox>("picBoxWelTitle").Image);
 				Assert.NotNull(run.Get<Button>("btnExit").Image);
 				Assert.NotNull(run.form.Icon);
+				// the designed layout holds: buttons inside their tab page and apart
+				Assert.True(run.Get<Button>("btnStartHelp").Bounds.Right <= run.Get<TabPage>("tabWelcome").Width);
+				Assert.False(run.Get<Button>("LSbtnStop").Bounds.IntersectsWith(run.Get<Button>("LSbtnSave").Bounds));
 			}
 		}
 
