@@ -2074,6 +2074,8 @@ namespace LSATF
 				pb.stop();
 
 				// flip vertically
+				// (a copy, as Mono's libgdiplus does not flip a bitmap that a Graphics has drawn on)
+				picFracBitmap=(Bitmap)picFracBitmap.Clone();
 				picFracBitmap.RotateFlip(RotateFlipType.RotateNoneFlipY);
 
 				picbxFrac.Image=picFracBitmap;

@@ -218,8 +218,10 @@ namespace LSATF.Tests
 			Assert.Equal(scale - 10, run.Get<int>("magnify"));
 			draw("picbxFrac_MouseDown", run.form, new MouseEventArgs(MouseButtons.Middle, 1, 30, 40, 0));
 			Assert.Equal(scale - 10, run.Get<int>("magnify"));
-			// the start is re-placed at the click
-			Assert.NotEqual(Rectangle.Empty, LSystemTests.drawn(picture().Clone(new Rectangle(28, 38, 5, 5), picture().PixelFormat), Color.White));
+			// the start, the lowest point of the figure, is re-placed at the click
+			Rectangle d = LSystemTests.drawn(picture(), Color.White);
+			Assert.InRange(d.Left, 28, 32);
+			Assert.InRange(d.Bottom, 39, 43);
 			run.Ui(delegate { zoom.Value = 10; });
 		}
 
