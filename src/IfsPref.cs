@@ -550,6 +550,7 @@ namespace LSATF
 			if1.ShowDialog();
 			if(if1.buttonClicked == "cancel")
 			{
+				if1.Dispose();
 				return null;
 			}
 			else
@@ -564,6 +565,7 @@ namespace LSATF
 				hash.Add("iterations",Convert.ToInt64(s));
 				hash.Add("color1",if1.colorPicker1.Color.Name);
 				hash.Add("color2",if1.colorPicker2.Color.Name);
+				if1.Dispose();
 				return hash;
 			}
 		}

@@ -17,6 +17,7 @@ namespace LSATF
 		/// <param name="back">Background colour behind the picture</param>
 		public SaveBmp(Bitmap bmp, Color back)
 		{
+			this.ClientSize = new Size(480, 408);
 			PictureBox pic = new PictureBox();
 			pic.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			pic.BackColor = back;
@@ -28,7 +29,6 @@ namespace LSATF
 			this.AcceptButton = addButton("OK", DialogResult.OK, 304);
 			this.CancelButton = addButton("Cancel", DialogResult.Cancel, 392);
 			this.BackColor = Color.Black;
-			this.ClientSize = new Size(480, 408);
 			this.ForeColor = Color.White;
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.Text = "Save Image";

@@ -1792,6 +1792,14 @@ namespace LSATF
 			pb=new ProgressBar(xtraPBar);
 			pb.start();
 			
+			// toggle button start
+			LSbtnStop.Enabled=true;
+			// Start and Clear stay disabled until the rewrite handler reports success or failure,
+			// so a second rewrite cannot begin and the LSystem object is not replaced while one
+			// runs.
+			LSbtnStart.Enabled=false;
+			LSbtnClear.Enabled=false;
+
 			// fast or unsafe
 			if(System.Convert.ToString(LSalgo.SelectedItem)=="fast")
 			{
@@ -1802,14 +1810,6 @@ namespace LSATF
 				statusBar.Panels[1].Text="Rewriting...(Unsafe Algo)";
 				lsystem.rewriting(true,iterations);
 			}
-
-			// toggle button start
-			LSbtnStop.Enabled=true;
-			// Start and Clear stay disabled until the rewrite handler reports success or failure,
-			// so a second rewrite cannot begin and the LSystem object is not replaced while one
-			// runs.
-			LSbtnStart.Enabled=false;
-			LSbtnClear.Enabled=false;
 
 		}
 

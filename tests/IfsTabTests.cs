@@ -168,6 +168,9 @@ namespace LSATF.Tests
 			run.End(a);
 			run.Press(pref, "OK");
 			run.End(r);
+			// disposed, so that the collector never finalizes it with the boxes and file dialogs it
+			// owns, which lays it out again with freed fonts and ends the program
+			Assert.True(pref.IsDisposed);
 			Hashtable prefs = run.Get<Hashtable>("ifsPreferences");
 			Assert.Equal(100000L, prefs["iterations"]);
 			Assert.Equal("Firebrick", prefs["color1"]);
@@ -185,6 +188,7 @@ namespace LSATF.Tests
 			Assert.Equal("0.25", run.Ui(delegate { return FormRunner.Field<ListView>(pref, "listView").Items[2].SubItems[5].Text; }));
 			run.Press(pref, "Cancel");
 			run.End(r);
+			Assert.True(pref.IsDisposed);
 			Assert.Null(run.Get<Hashtable>("ifsPreferences"));
 			File.Delete(f);
 

@@ -46,6 +46,9 @@ namespace LSATF.Tests
 			run.Ui(delegate { n.Value = loops; d.SelectedIndex = algo; });
 			run.Click("LSbtnStart_Click");
 			run.WaitStatus("Rewriting Finished");
+			// a short rewrite may report before Start's handler ends; Start is still enabled again
+			Assert.True(run.Get<Button>("LSbtnStart").Enabled);
+			Assert.False(run.Get<Button>("LSbtnStop").Enabled);
 		}
 		private void draw(string handler, params object[] args)
 		{
@@ -292,7 +295,13 @@ namespace LSATF.Tests
 			saveImage(dialog, 2, files[1], System.Drawing.Imaging.ImageFormat.Gif);
 
 			IAsyncResult r = run.Begin(delegate { run.Click("LSbtnImgSave_Click"); return null; });
-			run.Press(run.Dialog("SaveBmp"), "Cancel");
+			Form preview = run.Dialog("SaveBmp");
+			// the picture and the OK and Cancel buttons lie wholly in the window
+			foreach (Control c in preview.Controls)
+			{
+				Assert.True((bool)run.Ui(delegate { return preview.ClientRectangle.Contains(c.Bounds); }), c.GetType().Name + " " + c.Text + " lies outside the window");
+			}
+			run.Press(preview, "Cancel");
 			run.End(r);
 		}
 		private void saveImage(SaveFileDialog dialog, int filter, string f, System.Drawing.Imaging.ImageFormat format)
