@@ -172,6 +172,9 @@ namespace LSATF.Tests
 		public void Type(string path, string button)
 		{
 			Form dialog = Dialog("DialogForm");
+			// a dialog pressed at once, before it has settled, can stay open for good when it
+			// remembers recent file names from an earlier run
+			Thread.Sleep(1000);
 			Ui(delegate
 			{
 				foreach (Control c in dialog.Controls)
