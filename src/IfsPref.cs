@@ -68,8 +68,8 @@ namespace LSATF
 			{
 
 				Bitmap b = new System.Drawing.Bitmap("tabback.gif");
-				b = new Bitmap(b, this.Width, this.Height);
-				this.BackgroundImage = b;
+				this.BackgroundImage = new Bitmap(b, this.Width, this.Height);
+				b.Dispose();
 			}
 			catch(Exception){
 
@@ -500,14 +500,26 @@ namespace LSATF
 
 		private void btnLoad_Click(object sender, System.EventArgs e)
 		{
-			openFileDialog.ShowDialog();
+			if(openFileDialog.ShowDialog() == DialogResult.Cancel)
+			{
+				return;
+			}
 			string f = openFileDialog.FileName;
 			if(f == "")
 			{
 				return;
 			}
 			Application.DoEvents();
-			Hashtable hash = prefLoad(f);
+			Hashtable hash;
+			try
+			{
+				hash = prefLoad(f);
+			}
+			catch
+			{
+				MessageBox.Show("Error reading Saved File");
+				return;
+			}
 			listView.Items.Clear();
 			mat.Clear();
 			mat = (ArrayList)hash["matrix"];
@@ -534,7 +546,10 @@ namespace LSATF
 			{
 				return;
 			}
-			saveFileDialog.ShowDialog();
+			if(saveFileDialog.ShowDialog() == DialogResult.Cancel)
+			{
+				return;
+			}
 			string f = saveFileDialog.FileName;
 			if(f == "")
 			{
@@ -548,7 +563,7 @@ namespace LSATF
 		{
 			IfsPref if1 = new IfsPref();
 			if1.ShowDialog();
-			if(if1.buttonClicked == "cancel")
+			if(if1.buttonClicked != "ok")
 			{
 				if1.Dispose();
 				return null;

@@ -262,7 +262,8 @@ namespace LSATF
 							return error("Missing +/- after numeric value");						
 						}
 						// A run of digits must be followed by '+' or '-', so "30+" is valid but
-						// "30F" or a trailing digit is rejected.
+						// "30F" or a trailing digit is rejected. The value must fit in a byte.
+						int digits = i;
 						while (System.Array.IndexOf(numvalues,rule[i+1])>=0)
 						{
 							i++;
@@ -274,6 +275,11 @@ namespace LSATF
 						if (rule[i+1]!='+' && rule[i+1]!='-')
 						{
 							return error("Missing +/- after numeric value");						
+						}
+						byte value;
+						if (!byte.TryParse(rule.Substring(digits,i-digits+1),out value))
+						{
+							return error("Numeric value over 255");
 						}
 					}
 				}
@@ -350,7 +356,7 @@ namespace LSATF
 					{
 						p += rule[i];
 					}
-					// Convert.ToByte throws on values over 255, such as "300+".
+					// checkRule has refused values over 255, on which Convert.ToByte throws.
 					b = System.Convert.ToByte(p);
 					ret[c] = new rterm((byte)rule[i],b);
 					c++;
@@ -421,7 +427,7 @@ namespace LSATF
 		/// </summary>
 		private void rewritingFast()
 		{
-			ArrayList curr = start;
+			ArrayList curr = new ArrayList(start);
 			int index;
 			rterm[] looprule = null;
 			try
@@ -479,8 +485,8 @@ namespace LSATF
 						}	
 					}
 					// The previous generation is dropped before the next iteration so only one
-					// large list stays alive. On the first iteration curr is the axiom list
-					// itself, which is then cleared.
+					// large list stays alive. On the first iteration curr is a copy of the axiom
+					// list, so the axiom stays for the next rewriting.
 					curr.Clear();
 					curr = null;
 					GC.Collect();
@@ -538,9 +544,21 @@ namespace LSATF
 						{
 							temp1 = "";
 							temp2 = "";
-							// Rule selection here is by the terminal's index, so rule 0 must be
-							// the F rule and rule 1 the G rule, unlike the head-symbol match in
-							// rewritingFast.
+							// The first rule whose head symbol matches wins, as in rewritingFast.
+							// A terminal that no rule heads stays as it is.
+							index = -1;
+							for (int rr=0;rr<lsrules.Count;rr++)
+							{
+								if (((rterm[])lsrules[rr])[0].a==(byte)sb1[n])
+								{
+									index = rr;
+									break;
+								}
+							}
+							if (index<0)
+							{
+								continue;
+							}
 							looprule = (rterm[])lsrules[index];
 							for (int jj=2;jj<looprule.Length;jj++)
 							{
@@ -740,7 +758,8 @@ namespace LSATF
 			int dex = 0;
 			Stack p = new Stack();
 			rterm rt;
-			ColorBlend cb = blend(drawcolors,drawcolore,rloops);
+			// At least one gradient slot, also after a rewriting of no iterations.
+			ColorBlend cb = blend(drawcolors,drawcolore,Math.Max(rloops,1));
 			Pen pn = new Pen(drawcolors);
 			try
 			{
@@ -813,6 +832,10 @@ namespace LSATF
 			catch
 			{
 				OnFHand(new FHandArgs("drawfailed"));	
+			}
+			finally
+			{
+				pn.Dispose();
 			}
 		}
 		/// <summary>

@@ -55,9 +55,10 @@ namespace LSATF
 		public Hashtable Load(string f)
 		{
 			Hashtable ret = new Hashtable();
+			XmlTextReader doc = null;
 			try
 			{
-				XmlTextReader doc = new XmlTextReader(f);
+				doc = new XmlTextReader(f);
 				// With no resolver, no external DTD or entity is fetched while reading.
 				doc.XmlResolver = null;
 				doc.Read();
@@ -94,6 +95,10 @@ namespace LSATF
 			}
 			catch
 			{
+				if (doc!=null)
+				{
+					doc.Close();
+				}
 				ret = null;
 			}
 			return ret;

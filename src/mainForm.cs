@@ -150,11 +150,15 @@ namespace LSATF
 				Rectangle rect=this.ClientRectangle;
 				LinearGradientBrush backGrad=new LinearGradientBrush(rect,Color.Black,Color.FromArgb(33,60,25),LinearGradientMode.Vertical);
 				graph.FillRectangle(backGrad,this.ClientRectangle);
+				backGrad.Dispose();
+				graph.Dispose();
 			
 				// create background for tab control
 				Bitmap mapp=new Bitmap("tabback.gif");
+				Bitmap file=mapp;
 				// Resizing to the full form size lets one image cover every tab page.
 				mapp=new Bitmap(mapp,new Size(this.Width,this.Height));
+				file.Dispose();
 				lsystab.BackgroundImage=mapp;
 				aflineTab.BackgroundImage=mapp;
 				tabWelcome.BackgroundImage=mapp;
@@ -163,7 +167,9 @@ namespace LSATF
 				picBoxWel2.Image=Image.FromFile("lsys.gif");
 				
 				Bitmap tmap=new Bitmap("tit.gif");
+				file=tmap;
 				tmap=new Bitmap(tmap,new Size(picBoxWelTitle.Width,picBoxWelTitle.Height));
+				file.Dispose();
 				picBoxWelTitle.Image=tmap;
 
 			}catch{
@@ -1794,11 +1800,12 @@ namespace LSATF
 			
 			// toggle button start
 			LSbtnStop.Enabled=true;
-			// Start and Clear stay disabled until the rewrite handler reports success or failure,
-			// so a second rewrite cannot begin and the LSystem object is not replaced while one
-			// runs.
+			// Start, Clear and Load stay disabled until the rewrite handler reports success or
+			// failure, so a second rewrite cannot begin and the LSystem object is not replaced
+			// while one runs.
 			LSbtnStart.Enabled=false;
 			LSbtnClear.Enabled=false;
+			LSbtnLoad.Enabled=false;
 
 			// fast or unsafe
 			if(System.Convert.ToString(LSalgo.SelectedItem)=="fast")
@@ -2057,6 +2064,7 @@ namespace LSATF
 				LSbtnStart.Enabled=true;
 				LSbtnStop.Enabled=false;
 				LSbtnClear.Enabled=true;
+				LSbtnLoad.Enabled=true;
 				
 				statusBar.Panels[1].Text="Rewriting Finished";
 				
@@ -2066,6 +2074,7 @@ namespace LSATF
 				LSbtnStart.Enabled=true;
 				LSbtnStop.Enabled=false;
 				LSbtnClear.Enabled=true;
+				LSbtnLoad.Enabled=true;
 				
 				statusBar.Panels[1].Text="Rewriting Failed";
 				
@@ -2091,6 +2100,11 @@ namespace LSATF
 				
 			}else if(e.status=="drawfailed"){
 			    pb.stop();
+				// re enable buttons, so the user can draw again or clear...
+				LSbtnDraw.Enabled=true;
+				LSbtnMag.Enabled=true;
+				LSbtnMin.Enabled=true;
+				LSbtnClear.Enabled=true;
 				statusBar.Panels[1].Text="Drawing Failed";
 				MessageBox.Show(this,"Error in Drawing\nPlease check Rules and try again","Draw Error",MessageBoxButtons.OK,MessageBoxIcon.Error); 
 			}
@@ -2208,6 +2222,7 @@ namespace LSATF
 			LSbtnStop.Enabled=false;
 			LSbtnStart.Enabled=true;
 			LSbtnClear.Enabled=true;
+			LSbtnLoad.Enabled=true;
 			// reset progress...
 			pb.stop();
 			pb.reset();
@@ -2255,8 +2270,13 @@ namespace LSATF
 		private void onIFSfinish()
 		{
 			try{
-				// This is called from the worker thread's finally block and touches controls
-				// directly; the empty catch swallows any failure from that cross-thread access.
+				// This is called from the worker thread's finally block, so it hands itself to the
+				// UI thread; the empty catch swallows the failure when the form is already gone.
+				if(this.InvokeRequired)
+				{
+					this.BeginInvoke(new MethodInvoker(this.onIFSfinish));
+					return;
+				}
 				AFbtnDraw.Enabled=true;
 				// reset toggle buttons back
 				AFbtnSet.Enabled=true;
@@ -2481,8 +2501,8 @@ namespace LSATF
 						// visit fixes a pixel's colour.
 						if(bcget.ToArgb()==Color.FromArgb(0,0,0).ToArgb())
 						{
-							// scale color intensity 0->255
-							tb=(ii*255)/iial;
+							// scale color intensity over the shades of the gradient
+							tb=(ii*cb.Colors.Length)/iial;
 							scid=(int)Math.Round(tb);
 							if(scid>=cb.Colors.Length)
 							{
@@ -2647,10 +2667,16 @@ namespace LSATF
 			AFbtnSave.Enabled=false;
 
 			// new bmp
+			Bitmap old=ifsBmp;
 			ifsBmp=new Bitmap(picBoxAF.Width ,picBoxAF.Height);
 			Graphics g = Graphics.FromImage(ifsBmp);
 			g.Clear(Color.Black); // set background
+			g.Dispose();
 			picBoxAF.Image=ifsBmp;
+			if(old!=null)
+			{
+				old.Dispose();
+			}
 			bWidth=ifsBmp.Width;
 			bHeight=ifsBmp.Height;
 			

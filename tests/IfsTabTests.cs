@@ -166,6 +166,12 @@ namespace LSATF.Tests
 			a = run.Press(pref, "Save");
 			run.Type(f, "Save");
 			run.End(a);
+			// a cancelled Save writes nothing
+			run.Ui(delegate { iter.Text = "5"; });
+			a = run.Press(pref, "Save");
+			run.Type(f, "Cancel");
+			run.End(a);
+			run.Ui(delegate { iter.Text = "100000"; });
 			run.Press(pref, "OK");
 			run.End(r);
 			// disposed, so that the collector never finalizes it with the boxes and file dialogs it
@@ -186,6 +192,20 @@ namespace LSATF.Tests
 			Assert.Equal("100000", run.Ui(delegate { return FormRunner.Field<TextBox>(pref, "txtBoxIter").Text; }));
 			Assert.Equal(Color.DeepSkyBlue, run.Ui(delegate { return FormRunner.Field<PJLControls.ColorPicker>(pref, "colorPicker2").Color; }));
 			Assert.Equal("0.25", run.Ui(delegate { return FormRunner.Field<ListView>(pref, "listView").Items[2].SubItems[5].Text; }));
+			// a cancelled Load keeps the rows as they are
+			run.End(addRow(pref, "0.1", "0", "0", "0.1", "0", "0"));
+			a = run.Press(pref, "Load");
+			run.Type(f, "Cancel");
+			run.End(a);
+			Assert.Equal(4, rows(pref));
+			string bad = Path.Combine(Path.GetTempPath(), "bad.ifs");
+			File.WriteAllText(bad, "<ifs><matrix><t>1</t></matrix></ifs>");
+			a = run.Press(pref, "Load");
+			run.Type(bad, "Open");
+			Assert.Equal("Error reading Saved File", run.Answer("OK"));
+			run.End(a);
+			Assert.Equal(4, rows(pref));
+			File.Delete(bad);
 			run.Press(pref, "Cancel");
 			run.End(r);
 			Assert.True(pref.IsDisposed);

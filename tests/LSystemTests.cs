@@ -110,6 +110,9 @@ namespace LSATF.Tests
 			ls = make("F-G", rules);
 			Assert.Equal("rewriting", rewrite(ls, false, 3));
 			Assert.Equal(text(ls.getRewritingResult()), unsafeResult);
+			// a second rewriting starts again from the axiom
+			Assert.Equal("rewriting", rewrite(ls, false, 3));
+			Assert.Equal(unsafeResult, text(ls.getRewritingResult()));
 			Assert.StartsWith("F3[0+1F3]0G3-1F3[0+1F3[0+1F3]0G3-1F3]0G3G", unsafeResult);
 		}
 
@@ -200,6 +203,20 @@ namespace LSATF.Tests
 				Assert.True(done.WaitOne(10000));
 				fittedAndCentred(drawn(b, Color.White), 600, 400);
 			}
+			// a rewriting of no iterations is drawn in the start colour
+			LSystem one = make("F", "F=FF");
+			Assert.Equal("rewriting", rewrite(one, true, 0));
+			Bitmap b1 = new Bitmap(100, 100);
+			Graphics g1 = Graphics.FromImage(b1);
+			g1.Clear(Color.White);
+			string status = null;
+			ManualResetEvent drawn1 = new ManualResetEvent(false);
+			one.FHand += delegate(object s, FHandArgs e) { status = e.status; drawn1.Set(); };
+			one.Paint(g1, one.getRewritingResult(), 50, 10, 0.6f, 0, 50, Color.Red, Color.Blue);
+			Assert.True(drawn1.WaitOne(10000));
+			Assert.Equal("drawing", status);
+			Rectangle d1 = drawn(b1, Color.White);
+			Assert.Equal(Color.Red.ToArgb(), b1.GetPixel(d1.Left, d1.Top + d1.Height / 2).ToArgb());
 		}
 
 		[Fact]

@@ -119,6 +119,10 @@ namespace LSATF.Tests
 			r = run.Begin(delegate { run.Click("LSbtnAddRule_Click"); return null; });
 			Assert.Equal("Incorrect [ or ] brackets", run.Answer("OK"));
 			run.End(r);
+			text("tbaddrule", "F=F300+F");
+			r = run.Begin(delegate { run.Click("LSbtnAddRule_Click"); return null; });
+			Assert.Equal("Numeric value over 255", run.Answer("OK"));
+			run.End(r);
 
 			addRule("f+f-f-f+f=f");
 			addRule("G=GG");
