@@ -193,9 +193,7 @@ namespace LSATF
 			// after '=' is moved to the front.
 			if (dex != 1)
 			{
-				string ret;
-				ret = rule[dex+1].ToString() + '='.ToString() + rule.Substring(0,dex);
-				return ret;
+				return rule[dex+1].ToString() + "=" + rule.Substring(0,dex);
 			}
 			return rule;
 		}
@@ -459,7 +457,7 @@ namespace LSATF
 							}
 							if (index<0)
 							{
-								ninext.Add((rterm)curr[j]);
+								ninext.Add(curr[j]);
 								continue;
 							}
 							looprule = (rterm[])lsrules[index];
@@ -468,20 +466,19 @@ namespace LSATF
 							for (int jj=2;jj<looprule.Length;jj++)
 							{
 								rterm rt = looprule[jj];
-								// Plain symbols are stamped with the current iteration number (91
-								// and 93 are the '[' and ']' codes). draw() later uses that number
-								// for segment length (ds^n) and for the gradient colour.
-								if ((rt.n==0)&&(rt.a!=93)&&(rt.a!=91))
+								// Plain symbols, all but the brackets, are stamped with the current
+								// iteration number. draw() later uses that number for segment length
+								// (ds^n) and for the gradient colour.
+								if ((rt.n==0)&&(rt.a!=']')&&(rt.a!='['))
 								{
-									byte swi = rt.a;
-									rt = new rterm(swi,(byte)i);																
+									rt = new rterm(rt.a,(byte)i);
 								}
 								ninext.Add(rt);
 							}
 						}
 						else
 						{
-							ninext.Add((rterm)curr[j]);	
+							ninext.Add(curr[j]);	
 						}	
 					}
 					// The previous generation is dropped before the next iteration so only one
@@ -515,7 +512,6 @@ namespace LSATF
 			int index;
 			rterm[] looprule = null;
 			rterm rt;
-			byte swap;
 			int n = 0;
 
 			StringBuilder sb1 = new StringBuilder(1000000);
@@ -565,10 +561,9 @@ namespace LSATF
 								rt = looprule[jj];
 								if (rt.n==0)
 								{
-									if ((rt.a!=93)&&(rt.a!=91))
+									if ((rt.a!=']')&&(rt.a!='['))
 									{
-										swap = (byte)i;
-										rt = new rterm(rt.a,swap);																
+										rt = new rterm(rt.a,(byte)i);
 									}
 								}
 								temp1 +=(char)rt.a;
@@ -766,7 +761,7 @@ namespace LSATF
 				for (int j=0;j<strng.Count;j++)
 				{
 					rt = (rterm)strng[j];
-					if (rt.a==70 || rt.a==124)
+					if (rt.a=='F' || rt.a=='|')
 					{
 						// Iteration numbers start at 1, so n - 1 is the gradient slot. It is
 						// clamped to the valid range, and a symbol with n = 0 uses slot 0.
@@ -850,7 +845,7 @@ namespace LSATF
 		/// <returns>a Float Array with 3 floats, so float[0] = Scale, imagine float[1] and float[2] = Centering of image. (in Up left)</returns>
 		public float[] simdraw(ArrayList str, float ds, float da, int framex, int framey) 
 		{
-			float x = 0 , y = 0, x2, y2;
+			float x = 0 , y = 0;
 			float scaled = 10;
 			double an = 0;
 			Stack p = new Stack();			
@@ -865,10 +860,8 @@ namespace LSATF
 				switch((char)rt.a)
 				{
 					case 'F':
-						x2 = (float)(x + getx(an, Math.Pow(ds,rt.n)*scaled));
-						y2 = (float)(y + gety(an, Math.Pow(ds,rt.n)*scaled));
-						x = x2;
-						y = y2;
+						x += getx(an, Math.Pow(ds,rt.n)*scaled);
+						y += gety(an, Math.Pow(ds,rt.n)*scaled);
 						break;
 					case '+':
 						an += (da*rt.n);
@@ -877,10 +870,8 @@ namespace LSATF
 						an -= (da*rt.n);
 						break;
 					case 'G':
-						x2 = (float)(x + getx(an, Math.Pow(ds,rt.n)*scaled));
-						y2 = (float)(y + gety(an, Math.Pow(ds,rt.n)*scaled));
-						x= x2;
-						y =y2;
+						x += getx(an, Math.Pow(ds,rt.n)*scaled);
+						y += gety(an, Math.Pow(ds,rt.n)*scaled);
 						break;
 					case '[':
 						//Pushing position and angle
@@ -893,15 +884,13 @@ namespace LSATF
 						x = (float)p.Pop();
 						break;
 					case '|':
-						x2 = (float)(x + getx(an, Math.Pow(ds,rt.n)*scaled));
-						y2 = (float)(y + gety(an, Math.Pow(ds,rt.n)*scaled));
-						x= x2;
-						y =y2;
+						x += getx(an, Math.Pow(ds,rt.n)*scaled);
+						y += gety(an, Math.Pow(ds,rt.n)*scaled);
 						break;
 					default:
 						break;
 				}
-				if (rt.a==70 || rt.a==124)
+				if (rt.a=='F' || rt.a=='|')
 				{
 					if (maxx<x)
 					{

@@ -56,7 +56,7 @@ namespace LSATF
 							{
 								*w = body[jj];
 								// Plain symbols are stamped with the iteration number, as in rewritingFast.
-								if ((w->n==0)&&(w->a!=93)&&(w->a!=91))
+								if ((w->n==0)&&(w->a!=']')&&(w->a!='['))
 								{
 									w->n = (byte)i;
 								}
