@@ -85,7 +85,7 @@ namespace LSATF
 		//seperate thread for drawing
 		Thread drawingThread;
 		//event to inform status of operation
-		FHandler k;
+		FHandler fhandlers;
 		//iterations for rewriting operation
 		int rloops;
 		//graphics object to draw with
@@ -411,14 +411,14 @@ namespace LSATF
 		//This is for informing the caller of whats going on in L - System rewriting and drawing operations...
 		public event FHandler FHand {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add {k += value;}
+			add {fhandlers += value;}
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove {k -= value;}
+			remove {fhandlers -= value;}
 		}
 		
 		protected virtual void OnFHand(FHandArgs e) 
 		{
-			if (k != null) k(this, e);
+			if (fhandlers != null) fhandlers(this, e);
 		}
 		/// <summary>
 		/// Does the rewriting part fast ... (Uses ArrayList, Class rterm)
