@@ -1677,20 +1677,20 @@ namespace LSATF
 
 		private void tabs_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			// Tab indices are compared as strings; the order follows the tab order in the
-			// designer, so reordering tabs changes the titles shown.
-			string ind=tabs.SelectedIndex.ToString();
+			// The order follows the tab order in the designer, so reordering tabs changes the
+			// titles shown.
+			int ind=tabs.SelectedIndex;
 			
-			if(ind=="0")
+			if(ind==0)
 			{
 				lbTitle.Text="Welcome to LSATF";
-			}else if(ind=="1")
+			}else if(ind==1)
 			{
 				lbTitle.Text="L-Systems";
-			}else if(ind=="2")
+			}else if(ind==2)
 			{
 				lbTitle.Text="Iterated Function Systems";
-			}else if(ind=="3")
+			}else if(ind==3)
 			{
 				lbTitle.Text="LSATF Help";
 			}
@@ -1849,7 +1849,7 @@ namespace LSATF
 			degAngle=(float)System.Convert.ToDouble(this.numDA.Value);
 			// Degrees from the control are converted to radians before being passed to simdraw and
 			// Paint.
-			degAngle=((float)degAngle*(float)(Math.PI/180.0f));
+			degAngle=degAngle*(float)(Math.PI/180.0f);
 			// get the size
 			draw_size=(float)System.Convert.ToDouble(this.numDS.Value);
 			
@@ -1864,7 +1864,7 @@ namespace LSATF
 			statusBar.Panels[1].Text="Drawing...";
 
 			// first not far from returnal result
-			float[] dresult=lsystem.simdraw((ArrayList)str,draw_size,degAngle,picbxFrac.Width,picbxFrac.Height);
+			float[] dresult=lsystem.simdraw(str,draw_size,degAngle,picbxFrac.Width,picbxFrac.Height);
 
 			// set dims for so far best image...
 			// else if magnifying make smaller dims from previous
@@ -1885,7 +1885,7 @@ namespace LSATF
 				{
 					magnify=5; // never goes below 5
 				}
-				dresult[0]=(float)magnify;
+				dresult[0]=magnify;
 				// Only mouse clicks pass coordinates; the +/- buttons pass 0,0 and keep the centre
 				// simdraw chose. A click exactly on x=0 or y=0 is treated as no click.
 				if(typx!=0 && typy!=0)
@@ -1902,7 +1902,7 @@ namespace LSATF
 			
 			pb=new ProgressBar(xtraPBar);
 			pb.start();
-			lsystem.Paint(g,(ArrayList)str,dresult[1],dresult[2],draw_size,degAngle,dresult[0],colorPick.Color,colorPick2.Color);
+			lsystem.Paint(g,str,dresult[1],dresult[2],draw_size,degAngle,dresult[0],colorPick.Color,colorPick2.Color);
 	
 			
 		}
@@ -2094,7 +2094,6 @@ namespace LSATF
 				LSbtnMin.Enabled=true;
 				LSbtnImgSave.Enabled=true;
 				LSbtnClear.Enabled=true;
-				LSbtnImgSave.Enabled=true;
 				
 				statusBar.Panels[1].Text="Drawing Finished";
 				
@@ -2256,12 +2255,10 @@ namespace LSATF
 		{
 			// throw away first few results
 			PointAF p=new PointAF(0.1f,0.1f);
-			PointAF po;
 			for(int ii=0;ii<550;ii++)
 			{
 				// 550 number of points ignored draw
-				po=afts.doIFS(r,p);
-				p=po;
+				p=afts.doIFS(r,p);
 			}
 			return p;
 		}
@@ -2499,7 +2496,7 @@ namespace LSATF
 						Color bcget=(Color)this.Invoke(dbget, new object[] { pixx,pixy});
 						// Only pixels still black, the background, get coloured, so the first
 						// visit fixes a pixel's colour.
-						if(bcget.ToArgb()==Color.FromArgb(0,0,0).ToArgb())
+						if(bcget.ToArgb()==Color.Black.ToArgb())
 						{
 							// scale color intensity over the shades of the gradient
 							tb=(ii*cb.Colors.Length)/iial;
@@ -2599,7 +2596,7 @@ namespace LSATF
 						// change colour of pixel
 						BmpGet dbget=new BmpGet(this.bget);
 						Color bcget=(Color)this.Invoke(dbget, new object[] { pixx,pixy});
-						if(bcget.ToArgb()==Color.FromArgb(0,0,0).ToArgb())
+						if(bcget.ToArgb()==Color.Black.ToArgb())
 						{
 							// draw
 							BmpSet set=new BmpSet(this.bset);
